@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Spins the player transform around z each frame unless stopped.
+/// </summary>
+public class Motor : MonoBehaviour
+{
+    [SerializeField]
+    private Transform _player;
+    [SerializeField]
+    private float _speed;
+    
+    private bool _stop;
+
+    public bool Stop { get => _stop; set => _stop = value; }
+
+    public static Motor _motor;
+
+    void Awake()
+    {
+        _motor = this;
+    }
+
+
+    void Update()
+    {
+        RotationMove();
+    }
+
+    private void RotationMove()
+    {
+        // Adds speed plus the quaternion z component, not an angle, scaled by deltaTime so the
+        // turn rate does not depend on frame rate.
+        if(!Stop)
+        _player.Rotate(_player.localRotation.x, _player.localRotation.y, Time.deltaTime * (_player.localRotation.z + _speed));
+    }
+}
