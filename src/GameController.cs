@@ -62,9 +62,9 @@ public class GameController : MonoBehaviour
     {
         if (isPositive)
         {
-            PlayerStats._playerStats.GetEffectBuilding(building);
             if (isHouse)
                 Day = Day + building.DayEffect;
+            PlayerStats._playerStats.GetEffectBuilding(building);
             PlayerStats._playerStats.isDied();
         }
         else if (isHouse)
