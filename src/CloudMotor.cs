@@ -16,6 +16,6 @@ public class CloudMotor : MonoBehaviour
     {
         // The third angle scales with Time.deltaTime, so the spin rate does not depend on frame
         // rate.
-        _cloud.Rotate(_cloud.localRotation.x, _cloud.localRotation.y, Time.deltaTime * (_cloud.localRotation.z + _speed));
+        _cloud.Rotate(0f, 0f, Time.deltaTime * _speed);
     }
 }

@@ -29,9 +29,8 @@ public class Motor : MonoBehaviour
 
     private void RotationMove()
     {
-        // Adds speed plus the quaternion z component, not an angle, scaled by deltaTime so the
-        // turn rate does not depend on frame rate.
+        // Adds speed scaled by deltaTime, so the turn rate does not depend on frame rate.
         if(!Stop)
-        _player.Rotate(_player.localRotation.x, _player.localRotation.y, Time.deltaTime * (_player.localRotation.z + _speed));
+        _player.Rotate(0f, 0f, Time.deltaTime * _speed);
     }
 }

@@ -79,7 +79,6 @@ namespace UnityEngine
 
         public Transform parent { get; private set; }
         public Vector3 eulerAngles => _angles;
-        public Quaternion localRotation => Quaternion.Euler(_angles);
 
         public void Rotate(float xAngle, float yAngle, float zAngle)
         {
@@ -108,32 +107,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
             this.z = z;
-        }
-    }
-
-    public struct Quaternion
-    {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
-        /// <summary>
-        /// The rotation of Euler angles applied z, then x, then y, as the engine orders them.
-        /// </summary>
-        internal static Quaternion Euler(Vector3 angles)
-        {
-            double rad = System.Math.PI / 360.0;
-            double cx = System.Math.Cos(angles.x * rad), sx = System.Math.Sin(angles.x * rad);
-            double cy = System.Math.Cos(angles.y * rad), sy = System.Math.Sin(angles.y * rad);
-            double cz = System.Math.Cos(angles.z * rad), sz = System.Math.Sin(angles.z * rad);
-            return new Quaternion
-            {
-                x = (float)(cy * sx * cz + sy * cx * sz),
-                y = (float)(sy * cx * cz - cy * sx * sz),
-                z = (float)(cy * cx * sz - sy * sx * cz),
-                w = (float)(cy * cx * cz + sy * sx * sz)
-            };
         }
     }
 }
