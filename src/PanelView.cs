@@ -211,7 +211,7 @@ public class PanelView : MonoBehaviour
                             GameController._gameController.InteractionsEffectCharacter(Balance._balanceClass.CharacterBalanceList[InteractionsController._interactions.CharacterActual].DaringTexts[indexQuestion].AnswerList[0], Balance._balanceClass.CharacterBalanceList[InteractionsController._interactions.CharacterActual]);
                             break;
                     }
-                    StartCoroutine(guarrada());
+                    StartCoroutine(ReEnableCollider());
                     // Reset here so the next meeting again needs its acceptance click.
                     GameController._gameController.MeetingAccept = false;
 
@@ -242,7 +242,7 @@ public class PanelView : MonoBehaviour
                 }
                 
                 _colldier.enabled = false;
-                StartCoroutine(guarrada());
+                StartCoroutine(ReEnableCollider());
                 DisenabledButtons();
             }
 
@@ -282,7 +282,7 @@ public class PanelView : MonoBehaviour
                             GameController._gameController.InteractionsEffectCharacter(Balance._balanceClass.CharacterBalanceList[InteractionsController._interactions.CharacterActual].DaringTexts[indexQuestion].AnswerList[1], Balance._balanceClass.CharacterBalanceList[InteractionsController._interactions.CharacterActual]);
                             break;
                     }
-                    StartCoroutine(guarrada());
+                    StartCoroutine(ReEnableCollider());
                     GameController._gameController.MeetingAccept = false;
 
                     _oneInteraction = true;
@@ -311,7 +311,7 @@ public class PanelView : MonoBehaviour
                 }
 
                 _colldier.enabled = false;
-                StartCoroutine(guarrada());
+                StartCoroutine(ReEnableCollider());
                 DisenabledButtons();
             }
 
@@ -321,7 +321,7 @@ public class PanelView : MonoBehaviour
     /// <summary>
     /// Turns the collider back on after two seconds; the clicks above depend on that delay.
     /// </summary>
-    IEnumerator guarrada()
+    IEnumerator ReEnableCollider()
     {
         yield return new WaitForSeconds(2f);
         _colldier.enabled = true;
