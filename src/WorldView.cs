@@ -201,7 +201,7 @@ public class WorldView : MonoBehaviour
         // passed _time.
         while (_time >= Time.time - _timeActual)
         {
-            _fade.color = new Color(0, 0, 0, (float)EasingCurves1.Evaluate(EasingCurves1.Curve.QuadEaseInOut, Time.time - _timeActual, final, ini - final, _time));
+            _fade.color = new Color(0, 0, 0, (float)EasingCurves.Evaluate(EasingCurves.Curve.QuadEaseInOut, Time.time - _timeActual, final, ini - final, _time));
             Debug.Log(_fade.color.a);
             // Each step waits for the fixed (physics) update, not the next rendered frame.
             yield return new WaitForFixedUpdate();
@@ -211,7 +211,7 @@ public class WorldView : MonoBehaviour
 
         while (_time >= Time.time - _timeActual)
         {
-            _fade.color = new Color(0, 0, 0, (float)EasingCurves1.Evaluate(EasingCurves1.Curve.QuadEaseInOut, Time.time - _timeActual, ini, final - ini, _time));
+            _fade.color = new Color(0, 0, 0, (float)EasingCurves.Evaluate(EasingCurves.Curve.QuadEaseInOut, Time.time - _timeActual, ini, final - ini, _time));
             Debug.Log(_fade.color.a);
             yield return new WaitForFixedUpdate();
         }

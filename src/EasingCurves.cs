@@ -1,7 +1,7 @@
 /// <summary>
 /// Easing curves: a value that goes from start to start + change over a duration.
 /// </summary>
-public static class EasingCurves1
+public static class EasingCurves
 {
     public enum Curve
     {
