@@ -46,7 +46,7 @@ public class Character
     private int _numbersInteractions;
     private bool _isAppear;
 
-    public bool IsApper { get => _isAppear; set => _isAppear = value; }
+    public bool IsAppear { get => _isAppear; set => _isAppear = value; }
     /// <summary>
     /// Read-only; the int from the inspector converts implicitly to float on read.
     /// </summary>

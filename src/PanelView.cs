@@ -117,7 +117,7 @@ public class PanelView : MonoBehaviour
     /// </summary>
     public void SetPanelCharacterHello(Character character)
     {
-        if (character.IsApper)
+        if (character.IsAppear)
         {
             EnabledButtons();
             _interactionFatigue.text = character.FatigueEffect.ToString();

@@ -56,11 +56,11 @@ public class WorldView : MonoBehaviour
            int _percentajeToAppear = Random.Range(1, 101);
             if(_character.PercentageAppear >= _percentajeToAppear)
             {
-                _character.IsApper = true;
+                _character.IsAppear = true;
             }
             else
             {
-                _character.IsApper = false;
+                _character.IsAppear = false;
             }
        }
     }
@@ -75,7 +75,7 @@ public class WorldView : MonoBehaviour
         if (night)
         {
 
-            if (Balance._balanceClass.CharacterBalanceList[3].IsApper)
+            if (Balance._balanceClass.CharacterBalanceList[3].IsAppear)
             {
                 _charactersRenderers[0].gameObject.SetActive(true);
                 // The picked sprite index is 0 to Count minus 1. An empty DifferentSpriteList
@@ -90,7 +90,7 @@ public class WorldView : MonoBehaviour
             }
 
 
-            if (Balance._balanceClass.CharacterBalanceList[4].IsApper)
+            if (Balance._balanceClass.CharacterBalanceList[4].IsAppear)
             {
                 _charactersRenderers[1].gameObject.SetActive(true);
                 _charactersRenderers[1].sprite = Balance._balanceClass.CharacterBalanceList[4].DifferentSpriteList[Random.Range(0, Balance._balanceClass.CharacterBalanceList[4].DifferentSpriteList.Count)];
@@ -101,7 +101,7 @@ public class WorldView : MonoBehaviour
             }
 
 
-            if (Balance._balanceClass.CharacterBalanceList[5].IsApper)
+            if (Balance._balanceClass.CharacterBalanceList[5].IsAppear)
             {
                 _charactersRenderers[2].gameObject.SetActive(true);
                 _charactersRenderers[2].sprite = Balance._balanceClass.CharacterBalanceList[5].DifferentSpriteList[Random.Range(0, Balance._balanceClass.CharacterBalanceList[5].DifferentSpriteList.Count)];
@@ -114,7 +114,7 @@ public class WorldView : MonoBehaviour
         }
         else if (!night)
         {
-            if(Balance._balanceClass.CharacterBalanceList[0].IsApper)
+            if(Balance._balanceClass.CharacterBalanceList[0].IsAppear)
             {
                 _charactersRenderers[0].gameObject.SetActive(true);
                 _charactersRenderers[0].sprite = Balance._balanceClass.CharacterBalanceList[0].DifferentSpriteList[Random.Range(0, Balance._balanceClass.CharacterBalanceList[0].DifferentSpriteList.Count)];
@@ -124,7 +124,7 @@ public class WorldView : MonoBehaviour
                 _charactersRenderers[0].gameObject.SetActive(false);
             }
 
-            if(Balance._balanceClass.CharacterBalanceList[1].IsApper)
+            if(Balance._balanceClass.CharacterBalanceList[1].IsAppear)
             {
                 _charactersRenderers[1].gameObject.SetActive(true);
                 _charactersRenderers[1].sprite = Balance._balanceClass.CharacterBalanceList[1].DifferentSpriteList[Random.Range(0, Balance._balanceClass.CharacterBalanceList[1].DifferentSpriteList.Count)];
@@ -134,7 +134,7 @@ public class WorldView : MonoBehaviour
                 _charactersRenderers[1].gameObject.SetActive(false);
             }
 
-            if(Balance._balanceClass.CharacterBalanceList[2].IsApper)
+            if(Balance._balanceClass.CharacterBalanceList[2].IsAppear)
             {
                 _charactersRenderers[2].gameObject.SetActive(true);
                 _charactersRenderers[2].sprite = Balance._balanceClass.CharacterBalanceList[2].DifferentSpriteList[Random.Range(0, Balance._balanceClass.CharacterBalanceList[2].DifferentSpriteList.Count)];

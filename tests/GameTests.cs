@@ -200,7 +200,7 @@ public class GameTests
     {
         Host.Start();
         SceneManager.LoadScene("Scene1");
-        Balance._balanceClass.CharacterBalanceList[0].IsApper = false;
+        Balance._balanceClass.CharacterBalanceList[0].IsAppear = false;
         Host.Execute("wait 0.125");
         Assert.False(Scenes.Find<Image>("InteractionImage").enabled);
         Assert.False(Clickable());
