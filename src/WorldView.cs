@@ -48,19 +48,18 @@ public class WorldView : MonoBehaviour
 
     public void AppearCharacters()
     {
-       foreach (Character _character in Balance._balanceClass.CharacterBalanceList)
+       foreach (Character character in Balance._balanceClass.CharacterBalanceList)
        {
            // The integer Random.Range excludes its upper bound, so this gives 1 to 100. A
            // PercentageAppear of 30 shows the character in about 30% of calls. A value of 100 or
            // more always shows it, and 0 or less never does.
-           int _percentajeToAppear = Random.Range(1, 101);
-            if(_character.PercentageAppear >= _percentajeToAppear)
+            if(character.PercentageAppear >= Random.Range(1, 101))
             {
-                _character.IsAppear = true;
+                character.IsAppear = true;
             }
             else
             {
-                _character.IsAppear = false;
+                character.IsAppear = false;
             }
        }
     }
