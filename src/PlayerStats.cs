@@ -142,15 +142,15 @@ public class PlayerStats : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the new absolute value, not the change, for _time seconds.
+    /// Shows the new absolute value, not the change, for duration seconds.
     /// </summary>
-    public IEnumerator EffectText(GameObject particles, float _time, float value)
+    public IEnumerator EffectText(GameObject textEffect, float duration, float value)
     {
         print("HOLA JODER");
-        particles.SetActive(true);
-        particles.GetComponent<Text>().text = value.ToString();
-        yield return new WaitForSeconds(_time);
-        particles.SetActive(false);
+        textEffect.SetActive(true);
+        textEffect.GetComponent<Text>().text = value.ToString();
+        yield return new WaitForSeconds(duration);
+        textEffect.SetActive(false);
     }
 
 
@@ -166,11 +166,11 @@ public class PlayerStats : MonoBehaviour
         StartCoroutine(EffectParticles(_moneyEffect, 2));
     }
 
-    public IEnumerator EffectParticles(ParticleSystem particles, float _time)
+    public IEnumerator EffectParticles(ParticleSystem particles, float duration)
     {
         print("HOLA JODER");
         particles.gameObject.SetActive(true);
-        yield return new WaitForSeconds(_time);
+        yield return new WaitForSeconds(duration);
         particles.gameObject.SetActive(false);
     }
 

@@ -190,27 +190,27 @@ public class WorldView : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs two passes of about _time seconds each, both timed from _timeActual. The first pass
+    /// Runs two passes of about duration seconds each, both timed from startTime. The first pass
     /// gives final as the start value and ini minus final as the change. The second swaps them.
     /// From FadeInOut (1, 0, 0.5) the alpha goes 0 to 1 and back to 0, about one second in all.
     /// </summary>
-    public IEnumerator FadeOut(float ini, float final, float _time, float _timeActual)
+    public IEnumerator FadeOut(float ini, float final, float duration, float startTime)
     {
         // Because the test is >=, the loop can still run one step after the elapsed time has
-        // passed _time.
-        while (_time >= Time.time - _timeActual)
+        // passed duration.
+        while (duration >= Time.time - startTime)
         {
-            _fade.color = new Color(0, 0, 0, (float)EasingCurves.Evaluate(EasingCurves.Curve.QuadEaseInOut, Time.time - _timeActual, final, ini - final, _time));
+            _fade.color = new Color(0, 0, 0, (float)EasingCurves.Evaluate(EasingCurves.Curve.QuadEaseInOut, Time.time - startTime, final, ini - final, duration));
             Debug.Log(_fade.color.a);
             // Each step waits for the fixed (physics) update, not the next rendered frame.
             yield return new WaitForFixedUpdate();
         }
         // Resetting the start time here makes the second pass count from zero again.
-        _timeActual = Time.time;
+        startTime = Time.time;
 
-        while (_time >= Time.time - _timeActual)
+        while (duration >= Time.time - startTime)
         {
-            _fade.color = new Color(0, 0, 0, (float)EasingCurves.Evaluate(EasingCurves.Curve.QuadEaseInOut, Time.time - _timeActual, ini, final - ini, _time));
+            _fade.color = new Color(0, 0, 0, (float)EasingCurves.Evaluate(EasingCurves.Curve.QuadEaseInOut, Time.time - startTime, ini, final - ini, duration));
             Debug.Log(_fade.color.a);
             yield return new WaitForFixedUpdate();
         }
